@@ -30,34 +30,34 @@ public static class Program
 	public static void Load ()
 	{
 		GameObject.Clear ();
-		GameObject camera = Make ("Main Camera", 0, 1000, null, 0, 0);
+		GameObject camera = Make ("Main Camera", 0, 1000);
 		camera.transform.position = new Vector3 (0, 1000, -10);
 		camera.AddComponent<Camera> ();
 		camera.AddComponent<CameraScript> ();
-		Make ("MainGame", 0, 0, null, 0, 0).AddComponent<MainGame> ();
-		Make ("se00", 0, 0, null, 0, 0).AddComponent<AudioSource> ();
-		Make ("se06", 0, 0, null, 0, 0).AddComponent<AudioSource> ();
-		Make ("Fade", 0, 0, null, 0, 0).AddComponent<Renderer> ();
-		GameObject game = Make ("Game", 0, 1000, null, 0, 0);
+		Make ("MainGame", 0, 0).AddComponent<MainGame> ();
+		Make ("se00", 0, 0).AddComponent<AudioSource> ();
+		Make ("se06", 0, 0).AddComponent<AudioSource> ();
+		Make ("Fade", 0, 0).AddComponent<Renderer> ();
+		GameObject game = Make ("Game", 0, 1000);
 		for (int i = 0; i < 12; i++) {
 			GameObject card = Make ("Card" + i, i % 4 * 70 - 105, 1100 - i / 4 * 90, game, 60, 80);
 			card.AddComponent<exSpriteAnimation> ().SetFrame ("Card_Set", 0);
 			card.AddComponent<CardScript> ();
 		}
 		Make ("GalleryJump", 0, 860, game, 80, 30).AddComponent<GalleryJumpButton> ();
-		GameObject select = Make ("GallerySelect", 0, 0, null, 0, 0);
+		GameObject select = Make ("GallerySelect", 0, 0);
 		for (int g = 0; g < 4; g++) {
-			GameObject girl = Make ("girl" + g, 0, 120 - g * 80, select, 0, 0);
+			GameObject girl = Make ("girl" + g, 0, 120 - g * 80, select);
 			for (int b = 1; b <= 3; b++)
 				Make ("Button_" + b, b * 80 - 160, 120 - g * 80, girl, 60, 60).AddComponent<GalleryButtonScript> ();
 		}
 		for (int n = 1; n <= 4; n++) {
-			Make ("girl" + n + "_small", 0, -1000, null, 0, 0).AddComponent<exSpriteAnimation> ();
-			Make ("girl" + n + "_big", 0, -1000, null, 0, 0).AddComponent<exSpriteAnimation> ();
+			Make ("girl" + n + "_small", 0, -1000).AddComponent<exSpriteAnimation> ();
+			Make ("girl" + n + "_big", 0, -1000).AddComponent<exSpriteAnimation> ();
 		}
 	}
 
-	static GameObject Make (string name, float x, float y, GameObject parent, float width, float height)
+	static GameObject Make (string name, float x, float y, GameObject parent = null, float width = 0, float height = 0)
 	{
 		GameObject made = new GameObject (name);
 		made.transform.position = new Vector3 (x, y, 0);

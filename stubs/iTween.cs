@@ -11,7 +11,8 @@ public class iTween : MonoBehaviour
 	Hashtable args;
 	int kind; // 0 rotate, 1 scale, 2 fade
 	Vector3 from, to;
-	float elapsed;
+	float elapsed, delay, time;
+	EaseType ease;
 
 	public static Hashtable Hash (params object[] args)
 	{
@@ -41,6 +42,10 @@ public class iTween : MonoBehaviour
 		iTween tween = target.AddComponent<iTween> ();
 		tween.args = args;
 		tween.kind = kind;
+		tween.delay = Number (args, "delay", 0);
+		tween.time = Number (args, "time", 1);
+		object type = args ["easetype"] ?? EaseType.easeOutExpo;
+		tween.ease = type is string text ? Enum.Parse<EaseType> (text) : (EaseType)type;
 		Vector3 from = tween.from = tween.Value ();
 		tween.to = kind == 2 ? new Vector3 (Number (args, "alpha", 0), 0, 0)
 			: new Vector3 (Number (args, "x", from.x), Number (args, "y", from.y), Number (args, "z", from.z));
@@ -63,9 +68,7 @@ public class iTween : MonoBehaviour
 	void Update ()
 	{
 		elapsed += Time.deltaTime;
-		float p = Math.Clamp ((elapsed - Number (args, "delay", 0)) / Number (args, "time", 1), 0, 1);
-		object type = args ["easetype"] ?? EaseType.easeOutExpo;
-		EaseType ease = type is string text ? Enum.Parse<EaseType> (text) : (EaseType)type;
+		float p = Math.Clamp ((elapsed - delay) / time, 0, 1);
 		float e = p == 1 ? 1 : ease == EaseType.easeOutExpo ? 1 - (float)Math.Pow (2, -10 * p)
 			: p < 0.5f ? 4 * p * p * p : 1 - (float)Math.Pow (2 - 2 * p, 3) / 2;
 		Vector3 v = new Vector3 (from.x * (1 - e) + to.x * e, from.y * (1 - e) + to.y * e, from.z * (1 - e) + to.z * e);
