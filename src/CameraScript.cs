@@ -22,23 +22,23 @@ public class CameraScript : MonoBehaviour {
     {
         Camera camera = gameObject.GetComponent<Camera>();
         float targetaspect = 1.5f;
-        float windowaspect = (float)Screen.height / (float)Screen.width;
+        float windowaspect = (float)Screen.height / Screen.width;
 
-        bool isLetter = targetaspect > windowaspect;
+        bool isPillarbox = targetaspect > windowaspect;
 
-        if (isLetter)
+        if (isPillarbox)
         {
-            float scaleheight = windowaspect / targetaspect;
+            float scalewidth = windowaspect / targetaspect;
             
             // ピラーボックス（左右が黒）
-            camera.rect = new Rect((1.0f - scaleheight) * 0.5f, 0.0f, scaleheight, 1.0f);
+            camera.rect = new Rect((1.0f - scalewidth) * 0.5f, 0.0f, scalewidth, 1.0f);
         }
         else
         {
-            float scalewidth = targetaspect / windowaspect;
+            float scaleheight = targetaspect / windowaspect;
             
             // レターボックス（上下が黒）
-            camera.rect = new Rect(0.0f, (1.0f - scalewidth) * 0.5f, 1.0f, scalewidth);
+            camera.rect = new Rect(0.0f, (1.0f - scaleheight) * 0.5f, 1.0f, scaleheight);
         }
 
 
