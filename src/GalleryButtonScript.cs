@@ -62,7 +62,7 @@ public class GalleryButtonScript : MonoBehaviour
         }
         // Moves the big picture below the view and puts the small one at the centre; z 99 against
         // 101 keeps the small one in front. Neither is set when the parent name matches no case.
-        MainGame.gameObject.GetComponent<MainGame>().Girl_Osawari.gameObject.GetComponent<Transform>().transform.position = new Vector3(0, -200, 101);
-        MainGame.gameObject.GetComponent<MainGame>().Girl.gameObject.GetComponent<Transform>().transform.position = new Vector3(0, 0, 99);
+        MainGame.gameObject.GetComponent<MainGame>().Girl_Osawari.transform.position = new Vector3(0, -200, 101);
+        MainGame.gameObject.GetComponent<MainGame>().Girl.transform.position = new Vector3(0, 0, 99);
     }
 }
